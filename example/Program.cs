@@ -28,7 +28,7 @@ public static class Program
 				{
 					UnityEngine.Animation animation = group[j].GetComponent<UnityEngine.Animation>();
 					System.Console.WriteLine("  " + field.Name + "[" + j + "] at " + group[j].transform.position + (group[j].activeSelf ? " active" : " hidden")
-						+ (animation.IsPlaying(clip) ? ", plays \"" + clip + "\" at speed " + animation[clip].speed : ""));
+						+ (animation.IsPlaying(clip) ? ", plays \"" + clip + "\" at speed " + animation[clip].speed : ", not playing"));
 				}
 			}
 		}
