@@ -14,13 +14,13 @@ public static class Program
 		}
 		((dynamic)script).Start();
 		Frames(script, 66);
+		string clip = script is GamePlay ? "Take 001" : "walk";
 		for (int i = 1; i < args.Length; i++)
 		{
 			Enter(script, args[i]);
 			System.Console.WriteLine(args[i] + ": " + Prefs());
 			Frames(script, 300);
 			System.Console.WriteLine("after 5 s: " + Prefs());
-			string clip = script is GamePlay ? "Take 001" : "walk";
 			foreach (System.Reflection.FieldInfo field in script.GetType().GetFields())
 			{
 				UnityEngine.GameObject[] group = field.GetValue(script) as UnityEngine.GameObject[];

@@ -11,12 +11,13 @@ public class GamePlayTests
 		Xunit.Assert.Equal(expected.z, actual.z, 4);
 	}
 	
-	static GamePlay Started()
+	/// <summary>A fresh scene with the script started and its target found.</summary>
+	internal static T Started<T>() where T : UnityEngine.MonoBehaviour
 	{
-		GamePlay gamePlay = (GamePlay)Program.Scene("GamePlay");
-		gamePlay.Start();
-		Program.Frames(gamePlay, 66);
-		return gamePlay;
+		T script = (T)Program.Scene(typeof(T).Name);
+		((dynamic)script).Start();
+		Program.Frames(script, 66);
+		return script;
 	}
 	
 	static void AssertPlaysAtTripleSpeed(UnityEngine.GameObject pack)
@@ -39,7 +40,7 @@ public class GamePlayTests
 	[Xunit.Fact]
 	public void LoadingStopPullsItsPackOntoTheTargetWhilePaused()
 	{
-		GamePlay gamePlay = Started();
+		GamePlay gamePlay = Started<GamePlay>();
 		UnityEngine.Vector3 pack3 = gamePlay.pack3[0].transform.position;
 		Program.Enter(gamePlay, "stop1");
 		Xunit.Assert.Equal(1, UnityEngine.PlayerPrefs.GetInt("paused"));
@@ -60,7 +61,7 @@ public class GamePlayTests
 	[Xunit.Fact]
 	public void UnloadingStopShowsItsPackAndSendsItForward()
 	{
-		GamePlay gamePlay = Started();
+		GamePlay gamePlay = Started<GamePlay>();
 		Program.Enter(gamePlay, "stop2");
 		foreach (UnityEngine.GameObject pack in gamePlay.pack2)
 		{
@@ -75,7 +76,7 @@ public class GamePlayTests
 	[Xunit.Fact]
 	public void PackWithoutItsClipMakesTheStopThrow()
 	{
-		GamePlay gamePlay = Started();
+		GamePlay gamePlay = Started<GamePlay>();
 		gamePlay.pack3[1] = new UnityEngine.GameObject();
 		gamePlay.pack3[1].AddComponent<UnityEngine.Animation>();
 		Xunit.Assert.Throws<System.NullReferenceException>(() => Program.Enter(gamePlay, "stop3"));
@@ -84,14 +85,6 @@ public class GamePlayTests
 
 public class ExtraTests
 {
-	static Extra Started()
-	{
-		Extra extra = (Extra)Program.Scene("Extra");
-		extra.Start();
-		Program.Frames(extra, 66);
-		return extra;
-	}
-	
 	[Xunit.Fact]
 	public void StartClearsTheHintAndFindsTheTarget()
 	{
@@ -106,7 +99,7 @@ public class ExtraTests
 	[Xunit.Fact]
 	public void PickupStopsBringTheirPassengersOntoTheTarget()
 	{
-		Extra extra = Started();
+		Extra extra = GamePlayTests.Started<Extra>();
 		Program.Enter(extra, "stop");
 		Xunit.Assert.True(extra.passengers[0].GetComponent<UnityEngine.Animation>().IsPlaying("walk"));
 		Program.Enter(extra, "stop6");
@@ -119,7 +112,7 @@ public class ExtraTests
 	[Xunit.Fact]
 	public void DropOffStopShowsTheFigureOnlyWhenThePassengerIsAboard()
 	{
-		Extra extra = Started();
+		Extra extra = GamePlayTests.Started<Extra>();
 		extra.passengers[0].SetActive(false);
 		Program.Enter(extra, "stop1");
 		Xunit.Assert.True(extra.drop[0].GetComponent<UnityEngine.Animation>().IsPlaying("walk"));
