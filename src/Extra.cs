@@ -68,7 +68,7 @@ public class Extra : UnityEngine.MonoBehaviour
 		{
 			isEnter = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			(((UnityEngine.Animation)(passengers[0].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+			passengers[0].GetComponent<UnityEngine.Animation>().Play("walk");
 			yield return new UnityEngine.WaitForSeconds(0.5f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
 		}
@@ -76,7 +76,7 @@ public class Extra : UnityEngine.MonoBehaviour
 		{
 			isEnter1 = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			(((UnityEngine.Animation)(passengers[1].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+			passengers[1].GetComponent<UnityEngine.Animation>().Play("walk");
 			yield return new UnityEngine.WaitForSeconds(0.5f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
 		}
@@ -84,7 +84,7 @@ public class Extra : UnityEngine.MonoBehaviour
 		{
 			isEnter2 = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			(((UnityEngine.Animation)(passengers[2].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+			passengers[2].GetComponent<UnityEngine.Animation>().Play("walk");
 			yield return new UnityEngine.WaitForSeconds(0.5f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
 		}
@@ -92,8 +92,8 @@ public class Extra : UnityEngine.MonoBehaviour
 		{
 			isEnter3 = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			(((UnityEngine.Animation)(passengers[2].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
-			(((UnityEngine.Animation)(passengers[3].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+			passengers[2].GetComponent<UnityEngine.Animation>().Play("walk");
+			passengers[3].GetComponent<UnityEngine.Animation>().Play("walk");
 			yield return new UnityEngine.WaitForSeconds(0.5f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
 		}
@@ -101,7 +101,7 @@ public class Extra : UnityEngine.MonoBehaviour
 		{
 			isEnter4 = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			(((UnityEngine.Animation)(passengers[4].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+			passengers[4].GetComponent<UnityEngine.Animation>().Play("walk");
 			yield return new UnityEngine.WaitForSeconds(0.5f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
 		}
@@ -114,7 +114,7 @@ public class Extra : UnityEngine.MonoBehaviour
 			if (!passengers[0].activeSelf)
 			{
 				drop[0].SetActive(true);
-				(((UnityEngine.Animation)(drop[0].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+				drop[0].GetComponent<UnityEngine.Animation>().Play("walk");
 			}
 			else
 			{
@@ -130,7 +130,7 @@ public class Extra : UnityEngine.MonoBehaviour
 			if (!passengers[1].activeSelf)
 			{
 				drop[1].SetActive(true);
-				(((UnityEngine.Animation)(drop[1].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+				drop[1].GetComponent<UnityEngine.Animation>().Play("walk");
 			}
 			else
 			{
@@ -146,7 +146,7 @@ public class Extra : UnityEngine.MonoBehaviour
 			if (!passengers[2].activeSelf)
 			{
 				drop[2].SetActive(true);
-				(((UnityEngine.Animation)(drop[2].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+				drop[2].GetComponent<UnityEngine.Animation>().Play("walk");
 			}
 			else
 			{
@@ -162,7 +162,7 @@ public class Extra : UnityEngine.MonoBehaviour
 			if (!passengers[3].activeSelf)
 			{
 				drop[3].SetActive(true);
-				(((UnityEngine.Animation)(drop[3].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+				drop[3].GetComponent<UnityEngine.Animation>().Play("walk");
 			}
 			else
 			{
@@ -178,7 +178,7 @@ public class Extra : UnityEngine.MonoBehaviour
 			if (!passengers[4].activeSelf)
 			{
 				drop[4].SetActive(true);
-				(((UnityEngine.Animation)(drop[4].GetComponent(typeof(UnityEngine.Animation))))).Play("walk");
+				drop[4].GetComponent<UnityEngine.Animation>().Play("walk");
 			}
 			else
 			{

@@ -129,12 +129,7 @@ namespace UnityEngine
 		
 		public virtual T GetComponent<T>() where T : Component
 		{
-			return (T)GetComponent(typeof(T));
-		}
-		
-		public virtual Component GetComponent(System.Type type)
-		{
-			return components.Find(type.IsInstanceOfType);
+			return (T)components.Find(component => component is T);
 		}
 		
 		public virtual T AddComponent<T>() where T : Component, new()
