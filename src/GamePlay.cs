@@ -88,12 +88,12 @@ public class GamePlay : UnityEngine.MonoBehaviour
 		{
 			isEnter = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			for (int index = 0; index < pack1.Length; index++)
+			for (int i = 0; i < pack1.Length; i++)
 			{
 				// Every object needs a "Take 001" clip. A missing state yields null here, and the
 				// speed assignment throws.
-				pack1[index].transform.animation["Take 001"].speed = 3f;
-				pack1[index].GetComponent<UnityEngine.Animation>().Play("Take 001");
+				pack1[i].transform.animation["Take 001"].speed = 3f;
+				pack1[i].GetComponent<UnityEngine.Animation>().Play("Take 001");
 			}
 			yield return new UnityEngine.WaitForSeconds(4f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
@@ -114,10 +114,10 @@ public class GamePlay : UnityEngine.MonoBehaviour
 		{
 			isEnter2 = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			for (int index1 = 0; index1 < pack5.Length; index1++)
+			for (int i = 0; i < pack5.Length; i++)
 			{
-				pack5[index1].transform.animation["Take 001"].speed = 3f;
-				pack5[index1].GetComponent<UnityEngine.Animation>().Play("Take 001");
+				pack5[i].transform.animation["Take 001"].speed = 3f;
+				pack5[i].GetComponent<UnityEngine.Animation>().Play("Take 001");
 			}
 			yield return new UnityEngine.WaitForSeconds(4f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
@@ -140,11 +140,11 @@ public class GamePlay : UnityEngine.MonoBehaviour
 		{
 			isExit1 = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			for (int index2 = 0; index2 < pack4.Length; index2++)
+			for (int i = 0; i < pack4.Length; i++)
 			{
-				pack4[index2].SetActive(true);
-				pack4[index2].transform.animation["Take 001"].speed = 3f;
-				pack4[index2].GetComponent<UnityEngine.Animation>().Play("Take 001");
+				pack4[i].SetActive(true);
+				pack4[i].transform.animation["Take 001"].speed = 3f;
+				pack4[i].GetComponent<UnityEngine.Animation>().Play("Take 001");
 			}
 			yield return new UnityEngine.WaitForSeconds(4f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
@@ -153,11 +153,11 @@ public class GamePlay : UnityEngine.MonoBehaviour
 		{
 			isExit2 = true;
 			UnityEngine.PlayerPrefs.SetInt("paused",1);
-			for (int index3 = 0; index3 < pack6.Length; index3++)
+			for (int i = 0; i < pack6.Length; i++)
 			{
-				pack6[index3].SetActive(true);
-				pack6[index3].transform.animation["Take 001"].speed = 3f;
-				pack6[index3].GetComponent<UnityEngine.Animation>().Play("Take 001");
+				pack6[i].SetActive(true);
+				pack6[i].transform.animation["Take 001"].speed = 3f;
+				pack6[i].GetComponent<UnityEngine.Animation>().Play("Take 001");
 			}
 			yield return new UnityEngine.WaitForSeconds(4f);
 			UnityEngine.PlayerPrefs.SetInt("paused",0);
